@@ -1,0 +1,14 @@
+using CS_CommonAPI.ExtensionMethod;
+using CS_CommonAPI.Manager;
+using System.Windows.Controls;
+
+namespace CS_CommonAPI
+{
+    public interface IPlugin_UI_CoolingWizard
+    {
+        object Transfer_ToModule(CoolingWizardHandler FeedBackHandler);
+        object Transfer_ModuleData(string HandlerName, object HandlerData);
+        UserControl RetCoolingPage();
+        void IntegratedContent(string ComponentName, int iIndex, UserControl CanvasContent);
+    }
+}
