@@ -27,6 +27,32 @@ namespace CS_CommonAPI
 		public Dictionary<string, CimType> DictType { get; set; }
 	}
 
+	/// <summary>
+	/// RAW BIOS 資料結構
+	/// </summary>
+	public struct Struct_RAWBIOSData
+	{
+		/// <summary>
+		/// SMBIOS 主版本
+		/// </summary>
+		public byte MajorVer { get; set; }
+
+		/// <summary>
+		/// SMBIOS 次版本
+		/// </summary>
+		public byte MinorVer { get; set; }
+
+		/// <summary>
+		/// 資料長度
+		/// </summary>
+		public uint DataLen { get; set; }
+
+		/// <summary>
+		/// 資料記憶體位址
+		/// </summary>
+		public IntPtr RAWData { get; set; }
+	}
+
 	public static class EX_WMI
 	{
 		#region 查詢 WMI

@@ -1,5 +1,3 @@
-using CS_CommonAPI.ExtensionMethod;
-using CS_CommonAPI.Manager;
 using System.Windows.Controls;
 
 namespace CS_CommonAPI

@@ -1,10 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Net;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Principal;
 
 namespace CS_CommonAPI
 {
+    public enum Enum_ScanType
+    {
+    }
+
     public struct Struct_SupportList
     {
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 50)]
@@ -37,6 +43,13 @@ namespace CS_CommonAPI
         public uint LowPart;
         // 32位整數，高32位
         public int HighPart;
+    }
+
+    [DataContract(Name="POINTL")]
+    public struct POINTL
+    {
+        public int x;
+        public int y;
     }
 
     /// <summary>
@@ -123,6 +136,44 @@ namespace CS_CommonAPI
         [MarshalAs(UnmanagedType.BStr)][DataMember(Name="DisplayName")] public string DisplayName;
     }
 
+    /// <summary>
+    /// 平台類型 (與Package定義的Platform代碼一致)
+    /// </summary>
+    public enum Enum_Platform
+    {
+        NB = 1,
+        SPB = 2,
+        MB = 3,
+        NotSupportNB = 4
+    }
+
+    /// <summary>
+    /// 平台資訊集合
+    /// </summary>
+    public class Struct_PlatformInfo
+    {
+        public string Manufacturer;
+        public string MKT;
+        public string Model;
+        public string PCB_Ver;
+        public string DISKModels;
+        public Enum_Platform PlatformType;
+        public uint OS_MajorVersion;
+        public uint OS_MinorVersion;
+        public uint OS_BuildNumber;
+        public uint DisplayLCID;
+        public bool IsNB_SupportAIEngine;
+        public Struct_CPUInfo CPUInfo;
+        public List<Struct_VGAInfo> VGAInfo = new List<Struct_VGAInfo>();
+        public List<Struct_DriverInfo> AudioInfo = new List<Struct_DriverInfo>();
+        public List<Struct_DriverInfo> LANInfo = new List<Struct_DriverInfo>();
+        public List<Struct_DriverInfo> HIDInfo = new List<Struct_DriverInfo>();
+        public List<Struct_Ext_HIDInfo_V1> HIDInfo_Ext = new List<Struct_Ext_HIDInfo_V1>();
+        public List<Struct_MonitorInfo> MonitorInfo = new List<Struct_MonitorInfo>();
+        public List<Class_CardSettings> Graphics_CardSettings = new List<Class_CardSettings>();
+        public PackageDataV1 PackageData;
+    }
+
     [DataContract(Name="HIDInfo_Ext_V1")]
     public struct Struct_Ext_HIDInfo_V1
     {
@@ -187,5 +238,24 @@ namespace CS_CommonAPI
     {
         public uint dwNumEntries;
         MIB_TCPROW_OWNER_PID table;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct MIB_TCPROW_OWNER_PID
+    {
+        public uint state;
+        public uint localAddr;
+        public uint localPort;
+        public uint remoteAddr;
+        public uint remotePort;
+        public int owningPid;
+
+        /// <summary>
+        /// 本地端Port (host order)
+        /// </summary>
+        public int LocalPort
+        {
+            get { return (ushort)IPAddress.NetworkToHostOrder((short)localPort); }
+        }
     }
 }

@@ -6,6 +6,18 @@ using System.Runtime.InteropServices;
 
 namespace TaskScheduler
 {
+    [TypeIdentifier("E34CB9F1-C7F7-424C-BE29-027DCC09363A", "TaskScheduler._TASK_ACTION_TYPE")]
+    public enum _TASK_ACTION_TYPE
+    {
+        TASK_ACTION_EXEC = 0
+    }
+
+    [Guid("BAE54997-48B1-4CBE-9965-D6BE263EBEA4"), TypeIdentifier]
+    [ComImport]
+    public interface IAction
+    {
+    }
+
     [Guid("4C3D624D-FD6B-49A3-B9B7-09CB3CD3F047"), TypeIdentifier]
     [ComImport]
     public interface IExecAction : IAction

@@ -2,8 +2,6 @@ using System.IO.Compression;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 
-using static CS_CommonAPI.C_Storage;
-using static CS_CommonAPI.C_StorageReadWrite;
 
 namespace CS_CommonAPI
 {

@@ -20,7 +20,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Forms;
 
-using static CS_CommonAPI.C_StorageReadWrite;
 
 namespace CS_CommonAPI
 {
