@@ -177,6 +177,19 @@ namespace CS_CommonAPI
         /// <param name="_PlatformInfo"></param>
         public void RefreshBaseData(Struct_PlatformInfo _PlatformInfo)
         {
+            // 儲存data並重新計算 (同初始化)
+            EX_Support BaseData = new EX_Support(_PlatformInfo);
+
+            IsPELRAVELBase = BaseData.IsPELRAVELBase;
+            IsMIA = BaseData.IsMIA;
+            Compare_MKT = BaseData.Compare_MKT;
+            Compare_Model = BaseData.Compare_Model;
+            Compare_NBFamily = BaseData.Compare_NBFamily;
+            Compare_NBModelFamily = BaseData.Compare_NBModelFamily;
+            Compare_ModelPCB = BaseData.Compare_ModelPCB;
+            MSIVGACard = BaseData.MSIVGACard;
+            IsVGASupport = BaseData.IsVGASupport;
+            IsVGASupportTool = BaseData.IsVGASupportTool;
         }
 
         /// <summary>
@@ -299,7 +312,7 @@ namespace CS_CommonAPI
                 case "Burn Recovery":
                     if (C_Registry.GetKeyIntValue("Component\\SDK", "IsSupportRecovery") == 1)
                         return false;
-                    break;
+                    goto default;
 
                 case "LAN Manager":
                     bSupport = false;
@@ -1086,6 +1099,7 @@ namespace CS_CommonAPI
                                     DebugMessage.Add("is not support NB model.");
                                 if (!bNBDevice)
                                     DebugMessage.Add("is not support NB panel.");
+                                bSupport = false;
                             }
                         }
                         break;
