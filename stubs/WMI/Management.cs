@@ -83,9 +83,8 @@ namespace System.Management
         /// <summary>The instance's "name()" entry: its return value, then the out arguments.</summary>
         public object InvokeMethod(string methodName, object[] args)
         {
-            JProperty method = Instance.Properties().FirstOrDefault(x => x.Name.Equals(methodName + "()", StringComparison.OrdinalIgnoreCase))
+            JArray results = ManagementObjectSearcher.Child(Instance, methodName + "()") as JArray
                 ?? throw new InvalidOperationException("Method not found: " + methodName);
-            JArray results = (JArray)method.Value;
             for (int i = 1; i < results.Count && i <= args.Length; i++)
                 args[i - 1] = results[i].ToObject<object>();
             return results[0].ToObject<object>();
@@ -137,7 +136,7 @@ namespace System.Management
         {
         }
 
-        static JToken Child(JObject parent, string name)
+        internal static JToken Child(JObject parent, string name)
         {
             return parent?.Properties().FirstOrDefault(x => x.Name.Equals(name, StringComparison.OrdinalIgnoreCase))?.Value;
         }
