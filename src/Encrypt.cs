@@ -22,9 +22,9 @@ namespace CS_CommonAPI
             string Ret = "";
             try
             {
-                AesCryptoServiceProvider tAESCSP = new AesCryptoServiceProvider();
-                MD5CryptoServiceProvider MD5Key = new MD5CryptoServiceProvider();
-                SHA256CryptoServiceProvider SHA256Key = new SHA256CryptoServiceProvider();
+                using AesCryptoServiceProvider tAESCSP = new AesCryptoServiceProvider();
+                using MD5CryptoServiceProvider MD5Key = new MD5CryptoServiceProvider();
+                using SHA256CryptoServiceProvider SHA256Key = new SHA256CryptoServiceProvider();
                 byte[] Key = SHA256Key.ComputeHash(Encoding.UTF8.GetBytes(CryptoKey));
                 byte[] IV = MD5Key.ComputeHash(Encoding.UTF8.GetBytes(CryptoKey));
                 tAESCSP.Key = Key;
@@ -57,9 +57,9 @@ namespace CS_CommonAPI
             string Ret = "";
             try
             {
-                AesCryptoServiceProvider tAESCSP = new AesCryptoServiceProvider();
-                MD5CryptoServiceProvider MD5Key = new MD5CryptoServiceProvider();
-                SHA256CryptoServiceProvider SHA256Key = new SHA256CryptoServiceProvider();
+                using AesCryptoServiceProvider tAESCSP = new AesCryptoServiceProvider();
+                using MD5CryptoServiceProvider MD5Key = new MD5CryptoServiceProvider();
+                using SHA256CryptoServiceProvider SHA256Key = new SHA256CryptoServiceProvider();
                 byte[] Key = SHA256Key.ComputeHash(Encoding.UTF8.GetBytes(CryptoKey));
                 byte[] IV = MD5Key.ComputeHash(Encoding.UTF8.GetBytes(CryptoKey));
                 tAESCSP.Key = Key;

@@ -375,7 +375,7 @@ namespace CS_CommonAPI
                     int[] OSVerSet = ToIntVer(Content.EndOSVersion);
                     if (OSVerSet[0] > 0)
                     {
-                        if (DataCenter.PlatformInfo.OS_MajorVersion >= OSVerSet[0] && DataCenter.PlatformInfo.OS_MinorVersion >= OSVerSet[1] && DataCenter.PlatformInfo.OS_BuildNumber >= OSVerSet[2])
+                        if (new Version((int)DataCenter.PlatformInfo.OS_MajorVersion, (int)DataCenter.PlatformInfo.OS_MinorVersion, (int)DataCenter.PlatformInfo.OS_BuildNumber) >= new Version(OSVerSet[0], OSVerSet[1], OSVerSet[2]))
                             return false;
                     }
                 }
@@ -470,7 +470,7 @@ namespace CS_CommonAPI
                     {
                         if (Content.AllowLangID.FirstOrDefault(x => x == DataCenter.PlatformInfo.DisplayLCID) != 0)
                         {
-                            DebugMessage.Add("is support LangID [" + Content.AllowLangID.ToString() + "].");
+                            DebugMessage.Add("is support LangID [" + string.Join(",", Content.AllowLangID) + "].");
                             bSupport = true;
                         }
                     }
@@ -645,7 +645,7 @@ namespace CS_CommonAPI
                     {
                         if (Content.DenyLangID.FirstOrDefault(x => x == DataCenter.PlatformInfo.DisplayLCID) != 0)
                         {
-                            DebugMessage.Add("is not support LangID [" + Content.DenyLangID.ToString() + "].");
+                            DebugMessage.Add("is not support LangID [" + string.Join(",", Content.DenyLangID) + "].");
                             return false;
                         }
                     }
@@ -876,7 +876,7 @@ namespace CS_CommonAPI
                                     break;
                             }
 
-                            if (bSupport)
+                            if (bSupport && Content.ComboSet == 0)
                                 break;
                         }
                     }
@@ -1021,8 +1021,7 @@ namespace CS_CommonAPI
                                             (x.FW_HighVersion == Convert.ToByte(ArrBuffer[1], 16))) > -1)
                                             {
                                                 DebugMessage.Add("is not support monitor device [" + Content.DenyDeviceID[i][j] + "].");
-                                                bSupport = false;
-                                                break;
+                                                return false;
                                             }
                                         }
                                     }
@@ -1040,8 +1039,7 @@ namespace CS_CommonAPI
                                             (x.ModelIndex == Convert.ToByte(ArrBuffer[2], 16))) > -1)
                                             {
                                                 DebugMessage.Add("is not support monitor device [" + Content.DenyDeviceID[i][j] + "].");
-                                                bSupport = false;
-                                                break;
+                                                return false;
                                             }
                                         }
                                     }
@@ -1053,8 +1051,7 @@ namespace CS_CommonAPI
                                         if (DataCenter.PlatformInfo.LANInfo.FindIndex(x => x.HardwareID.IndexOf(Content.DenyDeviceID[i][j], StringComparison.OrdinalIgnoreCase) > -1) > -1)
                                         {
                                             DebugMessage.Add("is not support Network device [" + Content.DenyDeviceID[i][j] + "].");
-                                            bSupport = false;
-                                            break;
+                                            return false;
                                         }
                                     }
                                     break;

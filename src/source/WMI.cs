@@ -351,11 +351,12 @@ namespace CS_CommonAPI
 		{
 			try
 			{
-				var query = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + ClassName + " WHERE " + Filter);
+				using var query = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + ClassName + " WHERE " + Filter);
 
 				if (query != null)
 				{
-					var ProcessInfo = query.Get().OfType<ManagementObject>().FirstOrDefault();
+					using var Results = query.Get();
+					using var ProcessInfo = Results.OfType<ManagementObject>().FirstOrDefault();
 
 					if (ProcessInfo != null)
 					{

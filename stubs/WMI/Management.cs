@@ -65,7 +65,18 @@ namespace System.Management
         public CimType Type { get; }
     }
 
-    public class ManagementObject
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
+    {
+        internal ManagementObjectCollection(IEnumerable<ManagementObject> objects) : base(objects)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class ManagementObject : IDisposable
     {
         readonly JObject Instance;
 
@@ -89,6 +100,10 @@ namespace System.Management
                 args[i - 1] = results[i].ToObject<object>();
             return results[0].ToObject<object>();
         }
+
+        public void Dispose()
+        {
+        }
     }
 
     public class ManagementObjectSearcher : IDisposable
@@ -105,7 +120,7 @@ namespace System.Management
             QueryText = queryString;
         }
 
-        public List<ManagementObject> Get()
+        public ManagementObjectCollection Get()
         {
             Match query = Query.Match(QueryText);
             if (!query.Success)
@@ -126,10 +141,9 @@ namespace System.Management
                 }
             }
 
-            return Instances(Scope, query.Groups["class"].Value)
+            return new ManagementObjectCollection(Instances(Scope, query.Groups["class"].Value)
                 .Where(instance => conditions.All(condition => Matches(instance, condition)))
-                .Select(instance => new ManagementObject(instance, selected))
-                .ToList();
+                .Select(instance => new ManagementObject(instance, selected)));
         }
 
         public void Dispose()

@@ -173,11 +173,26 @@ namespace CS_CommonAPI.Tests
         }
 
         [Fact]
+        public void ComboSetsCheckEveryDeviceTypeAndKeepDenials()
+        {
+            SupportContent Combo = new SupportContent { Platform = "3", ComboSet = 1, DeviceType = ["Audio", "VGA"], DeviceID = [["DEV_0000"], ["VEN_1002&DEV_73BF"]] };
+            Assert.True(Parse(Devices(), Combo));
+
+            foreach (string[] Deny in new[] { new[] { "ExtHIDV1", "VID_1462&PID_7D91:2A:FF" }, new[] { "ExtHIDV2", "VID_1462&PID_7D91:2A:03" }, new[] { "Network", "DEV_15F3" } })
+            {
+                Combo.DenyDeviceType = [Deny[0]];
+                Combo.DenyDeviceID = [[Deny[1]]];
+                Assert.False(Parse(Devices(), Combo), Deny[0]);
+            }
+        }
+
+        [Fact]
         public void OsVersionCpuAndLanguageRules()
         {
             Struct_PlatformInfo P = MB();
             Assert.False(Parse(P, new SupportContent { Platform = "3", EndOSVersion = "10.0.22000" }));
             Assert.True(Parse(P, new SupportContent { Platform = "3", EndOSVersion = "10.0.26100" }));
+            Assert.False(Parse(P, new SupportContent { Platform = "3", EndOSVersion = "6.2.9200" }));
 
             Assert.False(Parse(P, new SupportContent { Platform = "3", OnlyIntel = 1 }));
             P.CPUInfo.IsIntel = true;

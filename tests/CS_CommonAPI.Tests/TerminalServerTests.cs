@@ -42,6 +42,11 @@ namespace CS_CommonAPI.Tests
                 Assert.Equal("Echo:hello", Send("{\"Type\":\"Echo\",\"Content\":\"hello\"}"));
                 Assert.Equal("Version:CS_CommonAPI", Send("{\"Type\":\"Version\",\"Content\":\"CS_CommonAPI\"}"));
                 Assert.Equal("{\"Status\":\"Error\"}", Send("abc"));
+
+                EX_TerminalServer.Start(Request => "");
+                EX_TerminalServer.Stop();
+                Thread.Sleep(3000);
+                Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", 26822).Dispose());
             }
             finally
             {

@@ -253,7 +253,7 @@ namespace CS_CommonAPI
             {
                 int iLoopCounts = 0;
 
-                while (DataCenter.IsRunning)
+                while (DataCenter.IsRunning && Thread_Bridge_Server == Thread.CurrentThread)
                 {
                     try
                     {
@@ -293,6 +293,7 @@ namespace CS_CommonAPI
 
                         #region ### Start Listen ###
                         #region ### Create ###
+                        Socket_Listener?.Close();
                         Socket_Listener = new Socket(IPAddress_Server.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                         #endregion ### Create ###
 
@@ -420,6 +421,7 @@ namespace CS_CommonAPI
             catch (Exception E_mbug)
             {
                 C_Log.Print("Server Read : " + E_mbug.Message);
+                ((StateObject)ar.AsyncState).WorkSocket.Close();
             }
         }
         private static void Callback_Send(IAsyncResult ar)
@@ -435,6 +437,7 @@ namespace CS_CommonAPI
                 #endregion ### End Send ###
 
                 Handler.Shutdown(SocketShutdown.Both);
+                Handler.Close();
             }
             catch (Exception E_mbug)
             {
