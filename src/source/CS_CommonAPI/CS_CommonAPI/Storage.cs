@@ -273,7 +273,7 @@ namespace CS_CommonAPI
                         if (ListenList.Count > 0)
                         {
                             ListenList.RemoveAll(x => x.owningPid == 0);
-                            ListenList.RemoveAll(x => x.LocalPort != 26822);
+                            ListenList.RemoveAll(x => x.LocalPort != CommunicationPort);
 
                             foreach (var item in ListenList)
                             {
