@@ -360,12 +360,12 @@ namespace CS_CommonAPI
                 #endregion ### Timeout ###
 
                 #region ### StateObject ###
-                StateObject Array_StateObject = new StateObject();
+                StateObject StateObject_Client = new StateObject();
 
-                Array_StateObject.WorkSocket = Handler;
+                StateObject_Client.WorkSocket = Handler;
                 #endregion ### StateObject ###
 
-                Handler.BeginReceive(Array_StateObject.Buffer_L1, 0, DataCenter.BufferSize, SocketFlags.None, new AsyncCallback(Callback_Read), Array_StateObject);
+                Handler.BeginReceive(StateObject_Client.Buffer_L1, 0, DataCenter.BufferSize, SocketFlags.None, new AsyncCallback(Callback_Read), StateObject_Client);
             }
             catch (Exception E_mbug)
             {
@@ -377,8 +377,8 @@ namespace CS_CommonAPI
             try
             {
                 #region ### StateObject ###
-                StateObject Array_StateObject = (StateObject)ar.AsyncState;
-                Socket Handler = Array_StateObject.WorkSocket;
+                StateObject StateObject_Client = (StateObject)ar.AsyncState;
+                Socket Handler = StateObject_Client.WorkSocket;
 
                 int Index_Current = 0;
                 int BytesRead = 0;
@@ -388,34 +388,34 @@ namespace CS_CommonAPI
                 BytesRead = Handler.EndReceive(ar);
 
                 #region ### Save And Next ###
-                Index_Current = Array_StateObject.Buffer_L2.Length;
-                Array.Resize(ref Array_StateObject.Buffer_L2, Index_Current + BytesRead);
-                Array.Copy(Array_StateObject.Buffer_L1, 0, Array_StateObject.Buffer_L2, Index_Current, BytesRead);
+                Index_Current = StateObject_Client.Buffer_L2.Length;
+                Array.Resize(ref StateObject_Client.Buffer_L2, Index_Current + BytesRead);
+                Array.Copy(StateObject_Client.Buffer_L1, 0, StateObject_Client.Buffer_L2, Index_Current, BytesRead);
 
                 if (Handler.Available > 0)
                 {
-                    Handler.BeginReceive(Array_StateObject.Buffer_L1, 0, DataCenter.BufferSize, SocketFlags.None, new AsyncCallback(Callback_Read), Array_StateObject);
+                    Handler.BeginReceive(StateObject_Client.Buffer_L1, 0, DataCenter.BufferSize, SocketFlags.None, new AsyncCallback(Callback_Read), StateObject_Client);
                     return;
                 }
                 #endregion ### Save And Next ###
 
                 #region ### Read Data ###
-                BytesReadAll = Array_StateObject.Buffer_L2.Length;
+                BytesReadAll = StateObject_Client.Buffer_L2.Length;
 
                 if (BytesReadAll > 4)
                 {
                     #region ### Process ###
-                    Array_StateObject.Buffer_L1 = Encoding.UTF8.GetBytes(Feedback_Data_Main(EX_JSON.JSONDeSerializer<RequestData_Terminal>(Encoding.UTF8.GetString(Array_StateObject.Buffer_L2))));
+                    StateObject_Client.Buffer_L1 = Encoding.UTF8.GetBytes(Feedback_Data_Main(EX_JSON.JSONDeSerializer<RequestData_Terminal>(Encoding.UTF8.GetString(StateObject_Client.Buffer_L2))));
                     #endregion ### Process ###
                 }
                 else
                 {
-                    Array_StateObject.Buffer_L1 = Encoding.UTF8.GetBytes("{\"Status\":\"Error\"}");
+                    StateObject_Client.Buffer_L1 = Encoding.UTF8.GetBytes("{\"Status\":\"Error\"}");
                 }
                 #endregion ### Read Data ###
 
                 #region ### Send Data ###
-                Handler.BeginSend(Array_StateObject.Buffer_L1, 0, Array_StateObject.Buffer_L1.Length, SocketFlags.None, new AsyncCallback(Callback_Send), Handler);
+                Handler.BeginSend(StateObject_Client.Buffer_L1, 0, StateObject_Client.Buffer_L1.Length, SocketFlags.None, new AsyncCallback(Callback_Send), Handler);
                 #endregion ### Send Data ###
             }
             catch (Exception E_mbug)
