@@ -153,10 +153,10 @@ namespace CS_CommonAPI
 		/// <summary>
 		/// 查詢 CIMV2(Common Information Model Version 2)
 		/// </summary>
-		/// <param name="ExterlPath">外部路徑</param>
+		/// <param name="ExternalPath">外部路徑</param>
 		/// <param name="QuerySyntax">查詢語句</param>
 		/// <returns>查詢後資料結構</returns>
-		public static List<Struct_WMIData> QueryCIMV2(string ExterlPath, string QuerySyntax)
+		public static List<Struct_WMIData> QueryCIMV2(string ExternalPath, string QuerySyntax)
 		{
 			List<Struct_WMIData> WMIDataList = [];
 
@@ -167,7 +167,7 @@ namespace CS_CommonAPI
 				int GroupID = 0;
 
 				//搜尋 WMI 管理物件內容
-				using (ManagementObjectSearcher MOSWMI = new(@"root\CIMV2" + @"\" + ExterlPath, QuerySyntax))
+				using (ManagementObjectSearcher MOSWMI = new(@"root\CIMV2" + @"\" + ExternalPath, QuerySyntax))
 				{
 					// 待查詢資料寫入資料緩衝區
 					foreach (ManagementObject MO in MOSWMI.Get())
@@ -361,9 +361,9 @@ namespace CS_CommonAPI
 					if (ProcessInfo != null)
 					{
 						object[] args = new string[2];
-						int func = Convert.ToInt32(ProcessInfo.InvokeMethod("GetOwner", args));
+						int ReturnValue = Convert.ToInt32(ProcessInfo.InvokeMethod("GetOwner", args));
 
-						if (func == 0)
+						if (ReturnValue == 0)
 							return string.Join("\\", args.Reverse().ToArray());
 					}
 				}
