@@ -38,8 +38,7 @@ namespace CS_CommonAPI
                     {
                         Encryptor.Write(src, 0, src.Length);
                         Encryptor.FlushFinalBlock();
-                        string CryptoStr = "!!MSI!!" + Convert.ToBase64String(ms.ToArray());
-                        Ret = CryptoStr;
+                        Ret = "!!MSI!!" + Convert.ToBase64String(ms.ToArray());
                     }
                 }
             }
