@@ -25,13 +25,13 @@ namespace CS_CommonAPI
                     string moduleName = callingMethod.Module.Name; // 모듈(실행 파일) 이름
                     string moduleLocation = callingMethod.Module.Assembly.Location; // 모듈(실행 파일) 위치
 
-                    string className = callingMethod.Name;
+                    string methodName = callingMethod.Name;
                     string callerClassName = callingMethod.DeclaringType.FullName;  // 네임스페이스+클래스 이름
                     string callerMethodName = callingMethod.Name;                   // 메서드 이름
                     string callerFilePath = frame.GetFileName();                    // 파일 경로(디버그 모드에서만 동작함)
 
-                    Console.WriteLine($"{i} >> {moduleName} >> {moduleLocation} >> {className} >> {callerClassName} >> {callerMethodName} >> {callerFilePath}");
-                    C_Log.Print($"{i} >> {moduleName} >> {moduleLocation} >> {className} >> {callerClassName} >> {callerMethodName} >> {callerFilePath}");
+                    Console.WriteLine($"{i} >> {moduleName} >> {moduleLocation} >> {methodName} >> {callerClassName} >> {callerMethodName} >> {callerFilePath}");
+                    C_Log.Print($"{i} >> {moduleName} >> {moduleLocation} >> {methodName} >> {callerClassName} >> {callerMethodName} >> {callerFilePath}");
                 }
             }
             else
