@@ -230,8 +230,8 @@ namespace CS_CommonAPI
             if (bPrintBase == true)
             {
                 C_Log.Print("Machine information :");
-                C_Log.Print(string.Format("  PELRAVEL Base : {0}", IsPELRAVELBase.ToString()));
-                C_Log.Print(string.Format("  MIA Platform : {0}", IsMIA.ToString()));
+                C_Log.Print(string.Format("  PELRAVEL Base : {0}", IsPELRAVELBase));
+                C_Log.Print(string.Format("  MIA Platform : {0}", IsMIA));
                 C_Log.Print(string.Format("  MKT : {0}", Compare_MKT));
                 C_Log.Print(string.Format("  Model : {0}", Compare_Model));
                 C_Log.Print(string.Format("  Model PCB : {0}", Compare_ModelPCB));
